@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class False : MonoBehaviour
+{
+    private void OnBecameVisible()
+    {
+    }
+
+    private void OnBecameInvisible()
+    {
+    }
+}
