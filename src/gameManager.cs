@@ -214,6 +214,7 @@ public class gameManager : MonoBehaviour
         }
         currentLevel = PlayerPrefs.GetInt("currentLevel");
         missionObj = GameObject.Find("missions");
+        gameManager.go = true;
     }
 
     private void Update()
@@ -230,6 +231,13 @@ public class gameManager : MonoBehaviour
                 gameManager.pause = false;
                 Time.timeScale = 1f;
             }
+        }
+        // One police car a race, behind the start line; each call counts for the police missions.
+        if (Player.callPolice && !isPolice)
+        {
+            UnityEngine.Object.Instantiate(policePrefab, policePosition.position, Quaternion.identity);
+            isPolice = true;
+            PlayerPrefs.SetInt("callPilice", PlayerPrefs.GetInt("callPilice") + 1);
         }
         if (gameManager.go)
         {

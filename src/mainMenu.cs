@@ -66,7 +66,7 @@ public class mainMenu : MonoBehaviour
 
     public void Achievements()
     {
-        Application.LoadLevel("Achievements");
+        Application.LoadLevel("achievements");
         NewAdmob.Admob.ShowInterstitial();
     }
 
