@@ -157,7 +157,7 @@ namespace UnityEngine
             return Clicked(Record("Button", position, text, null, style));
         }
 
-        /// <summary>A clicked field takes the focus; the focused field adds what was typed.</summary>
+        /// <summary>A clicked field takes the focus; the focused field takes what was typed as its text.</summary>
         public static string TextField(Rect position, string text)
         {
             GuiElement element = Record("TextField", position, text, null, null);
@@ -167,7 +167,7 @@ namespace UnityEngine
             }
             if (focus.Equals(element.rect) && typed != null)
             {
-                text += typed;
+                text = typed;
                 typed = null;
                 element.text = text;
             }
