@@ -125,6 +125,7 @@ public class gameManager : MonoBehaviour
         gameManager.coins = PlayerPrefs.GetInt("coins");
         highScore = PlayerPrefs.GetInt("highScore");
         Time.timeScale = 1f;
+        gameManager.pause = false;
         // -1 is Unity's SleepTimeout.NeverSleep, keeping the screen on during a race.
         Screen.sleepTimeout = -1;
         shieldObj = GameObject.Find("shield");

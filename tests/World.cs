@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,6 +15,8 @@ static class World
     {
         Engine.Reset(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs"));
         missile_fire.showWin = false;
+        gameManager.score = 0;
+        Spawned.All.Clear();
         for (int i = 0; i < prefs.Length; i += 2)
         {
             if (prefs[i + 1] is int)
@@ -34,6 +37,13 @@ static class World
     public static void Race(string scene, params object[] prefs)
     {
         Load(scene, new object[] { "playerSelect", "PlayerCar1" }.Concat(prefs).ToArray());
+    }
+
+    /// <summary>The clones of a prefab made from now on, as they wake.</summary>
+    public static List<GameObject> Track(GameObject prefab)
+    {
+        prefab.AddComponent<Spawned>();
+        return Spawned.All;
     }
 
     public static GuiElement Drawn(string kind, string textOrStyle)
@@ -72,5 +82,16 @@ static class World
         obstacle.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 4f);
         obstacle.transform.position = Car().transform.position + new Vector3(0f, 0f, dz);
         return obstacle;
+    }
+}
+
+/// <summary>Put on a prefab by World.Track: lists each clone when it wakes.</summary>
+public class Spawned : MonoBehaviour
+{
+    public static readonly List<GameObject> All = new List<GameObject>();
+
+    private void Awake()
+    {
+        All.Add(gameObject);
     }
 }
