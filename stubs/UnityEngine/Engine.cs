@@ -221,12 +221,26 @@ namespace UnityEngine
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Live objects, one a line, with their positions.</summary>
+        /// <summary>Live objects, one a line, with their positions and what the effects change.</summary>
         public static IEnumerable<string> Objects()
         {
             foreach (GameObject go in LiveObjects())
             {
-                yield return go.name + " " + go.transform.position;
+                string line = go.name + " " + go.transform.position;
+                Vector3 angles = go.transform.eulerAngles;
+                if (angles.x != 0f || angles.y != 0f || angles.z != 0f)
+                {
+                    line += " rotation " + angles;
+                }
+                if (go.light != null)
+                {
+                    line += " light " + go.light.intensity.ToString("0.##", CultureInfo.InvariantCulture);
+                }
+                if (go.renderer != null)
+                {
+                    line += (go.renderer.visible ? " visible" : " not visible") + " offset " + go.renderer.material.GetTextureOffset("_MainTex");
+                }
+                yield return line;
             }
         }
 
