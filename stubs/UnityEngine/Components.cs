@@ -60,7 +60,6 @@ namespace UnityEngine
     public class Material : Object
     {
         private readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        private readonly Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
 
         public void SetTextureOffset(string propertyName, Vector2 offset)
         {
@@ -73,9 +72,9 @@ namespace UnityEngine
             return offsets.TryGetValue(propertyName, out offset) ? offset : new Vector2(0f, 0f);
         }
 
+        /// <summary>Nothing is drawn, so the tiling is not kept.</summary>
         public void SetTextureScale(string propertyName, Vector2 scale)
         {
-            scales[propertyName] = scale;
         }
     }
 

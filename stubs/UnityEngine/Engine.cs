@@ -500,7 +500,7 @@ namespace UnityEngine
         /// One frame of 0.02 s times Time.timeScale: input, Start, Update, coroutines, physics,
         /// visibility, LateUpdate, OnGUI, destroys, then a level load asked for during the frame.
         /// </summary>
-        public static void Frame()
+        private static void Frame()
         {
             frame++;
             Input.down.Clear();

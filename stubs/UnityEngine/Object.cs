@@ -100,10 +100,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         private readonly Transform ownTransform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -313,25 +309,9 @@ namespace UnityEngine
         public Renderer renderer { get { return gameObject.renderer; } }
         public Light light { get { return gameObject.light; } }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return gameObject.CompareTag(tag);
-        }
-
         public T GetComponent<T>() where T : Component
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
         }
     }
 
@@ -429,15 +409,11 @@ namespace UnityEngine
         }
     }
 
-    public class YieldInstruction
+    public sealed class Coroutine
     {
     }
 
-    public sealed class Coroutine : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 

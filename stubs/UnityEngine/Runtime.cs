@@ -71,10 +71,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXPlayer,
         WindowsPlayer,
-        LinuxPlayer,
-        IPhonePlayer,
         Android
     }
 
