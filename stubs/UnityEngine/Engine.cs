@@ -587,17 +587,17 @@ namespace UnityEngine
             }
         }
 
-        private static Rigidbody Body(Collider c)
+        /// <summary>A collider moves with a rigidbody on its object or on a parent.</summary>
+        private static bool HasBody(Collider c)
         {
             for (Transform t = c.transform; t != null; t = t.parent)
             {
-                Rigidbody body = t.gameObject.rigidbody;
-                if (body != null)
+                if (t.gameObject.rigidbody != null)
                 {
-                    return body;
+                    return true;
                 }
             }
-            return null;
+            return false;
         }
 
         private static bool Overlap(Collider a, Collider b)
@@ -625,6 +625,7 @@ namespace UnityEngine
                     colliders.Add(collider);
                 }
             }
+            bool[] moving = colliders.ConvertAll(HasBody).ToArray();
             HashSet<Tuple<Collider, Collider>> current = new HashSet<Tuple<Collider, Collider>>();
             for (int i = 0; i < colliders.Count; i++)
             {
@@ -632,7 +633,7 @@ namespace UnityEngine
                 {
                     Collider a = colliders[i];
                     Collider b = colliders[j];
-                    if ((Body(a) == null && Body(b) == null) || !Overlap(a, b))
+                    if ((!moving[i] && !moving[j]) || !Overlap(a, b))
                     {
                         continue;
                     }
