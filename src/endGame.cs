@@ -99,7 +99,8 @@ public class endGame : MonoBehaviour
             PlayerPrefs.SetInt("level", 1);
         }
         level = PlayerPrefs.GetInt("level");
-        xp = PlayerPrefs.GetFloat("xp");
+        // A stored 100 is the full bar of the last level-up: the new level counts from 0.
+        xp = PlayerPrefs.GetFloat("xp") % 100f;
         if (level == 1)
         {
             currentLevel = 4000;
@@ -143,11 +144,11 @@ public class endGame : MonoBehaviour
         {
             Application.LoadLevel(0);
         }
-        // Each frame adds 1% of the target, so a count-up takes about 100 frames; for targets
-        // under 100 the step is 0 and the else branch is never reached, so the display stays at 0.
+        // Each frame adds 1% of the target, so a count-up takes about 100 frames; the drawn score
+        // steps at least 1, so a target under 100 counts up too.
         if (score2 < score)
         {
-            score2 += score / 100 * 1;
+            score2 += Mathf.Max(score / 100 * 1, 1);
         }
         else
         {

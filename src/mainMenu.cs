@@ -78,10 +78,12 @@ public class mainMenu : MonoBehaviour
     public void Music()
     {
         AudioListener.pause = true;
+        PlayerPrefs.SetInt("audioLis", 0);
     }
 
     public void Mute()
     {
         AudioListener.pause = false;
+        PlayerPrefs.SetInt("audioLis", 1);
     }
 }

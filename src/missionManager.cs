@@ -457,7 +457,7 @@ public class MissionManager : MonoBehaviour
 		case 2:
 
 			cLevelNum.normal.background = levelNumbers [1];				
-			cTrophyName = trophiesName [0];	
+			cTrophyName = trophiesName [1];	
 			cMissionSet2 = missionsSet2;
 			cpb = 0;
 				
@@ -481,7 +481,7 @@ public class MissionManager : MonoBehaviour
 		case 3: 
 
 			cLevelNum.normal.background = levelNumbers [2]; 
-			cTrophyName = trophiesName [1];	
+			cTrophyName = trophiesName [2];	
 			cMissionSet2 = missionsSet3;
 			cpb = 0;
 			  
@@ -504,7 +504,7 @@ public class MissionManager : MonoBehaviour
 		case 4: 
 
 			cLevelNum.normal.background = levelNumbers [3];
-			cTrophyName = trophiesName [2];	
+			cTrophyName = trophiesName [3];	
 			cMissionSet2 = missionsSet4;
 			cpb = 0;
 				
@@ -529,7 +529,7 @@ public class MissionManager : MonoBehaviour
 
 			cLevelNum.normal.background = levelNumbers [3];
 			cLevelNum.normal.background = levelNumbers [4];
-			cTrophyName = trophiesName [3];
+			cTrophyName = trophiesName [4];
 			cMissionSet2 = missionsSet5;
 			cpb = 0;
 			
@@ -553,7 +553,7 @@ public class MissionManager : MonoBehaviour
 
 			cLevelNum.normal.background = levelNumbers [4];
 			cLevelNum.normal.background = levelNumbers [5];
-			cTrophyName = trophiesName [4];		
+			cTrophyName = trophiesName [5];		
 			cMissionSet2 = missionsSet6;
 			cpb = 0;
 			
@@ -577,7 +577,7 @@ public class MissionManager : MonoBehaviour
 
 			cLevelNum.normal.background = levelNumbers [5];
 			cLevelNum.normal.background = levelNumbers [6];
-			cTrophyName = trophiesName [5];
+			cTrophyName = trophiesName [6];
 			cMissionSet2 = missionsSet7;
 			cpb = 0;
 			
@@ -601,7 +601,7 @@ public class MissionManager : MonoBehaviour
 
 			cLevelNum.normal.background = levelNumbers [6];
 			cLevelNum.normal.background = levelNumbers [7];
-			cTrophyName = trophiesName [6];
+			cTrophyName = trophiesName [7];
 			cMissionSet2 = missionsSet8;
 			cpb = 0;
 			
@@ -625,7 +625,7 @@ public class MissionManager : MonoBehaviour
 
 			cLevelNum.normal.background = levelNumbers [7];
 			cLevelNum.normal.background = levelNumbers [8];
-			cTrophyName = trophiesName [7];	
+			cTrophyName = trophiesName [8];	
 			cMissionSet2 = missionsSet9;
 			cpb = 0;
 			
@@ -649,7 +649,7 @@ public class MissionManager : MonoBehaviour
 			
 			cLevelNum.normal.background = levelNumbers [8];
 			cLevelNum.normal.background = levelNumbers [9];
-			cTrophyName = trophiesName [8];
+			cTrophyName = trophiesName [9];
 			cMissionSet2 = missionsSet10;
 			cpb = 0;
 			
@@ -673,7 +673,7 @@ public class MissionManager : MonoBehaviour
 
 			cLevelNum.normal.background = levelNumbers [9];
 			cLevelNum.normal.background = levelNumbers [10];
-			cTrophyName = trophiesName [9];
+			cTrophyName = trophiesName [10];
 			cMissionSet2 = missionsSet11;
 			cpb = 0;
 			
@@ -697,7 +697,7 @@ public class MissionManager : MonoBehaviour
 
 			cLevelNum.normal.background = levelNumbers [10];
 			cLevelNum.normal.background = levelNumbers [11];
-			cTrophyName = trophiesName [10];	
+			cTrophyName = trophiesName [11];	
 			cMissionSet2 = missionsSet12;
 			cpb = 0;
 			
@@ -721,7 +721,7 @@ public class MissionManager : MonoBehaviour
 
 			cLevelNum.normal.background = levelNumbers [11];
 			cLevelNum.normal.background = levelNumbers [12];
-			cTrophyName = trophiesName [11];
+			cTrophyName = trophiesName [12];
 			cMissionSet2 = missionsSet13;
 			cpb = 0;
 			

@@ -31,10 +31,13 @@ public class MenuTests
     public void MenuButtonsLoadOpenQuitAndPauseTheAudio()
     {
         World.Load("mainMenu");
-        foreach (string button in new[] { "RateUs", "Exit", "Music", "Mute" })
+        foreach (string button in new[] { "RateUs", "Exit", "Music" })
         {
             Engine.Send("menu", button);
         }
+        Assert.Equal(0, PlayerPrefs.GetInt("audioLis"));
+        Engine.Send("menu", "Mute");
+        Assert.Equal(1, PlayerPrefs.GetInt("audioLis"));
         Assert.Equal(new[] { "open URL: market://details?id=com.traffic.carracer", "quit", "audio paused", "audio resumed" }, Engine.Log.Skip(Engine.Log.Count - 4));
         Engine.Key(KeyCode.Escape);
         Engine.Frames(2);
@@ -186,7 +189,7 @@ public class MenuTests
             World.Click("Button", "cNextBtn");
             Engine.Frames(1);
         }
-        Assert.True(World.Shows("Unlock F1 Car"));
+        Assert.True(World.Shows("Unlock F1 Car") && World.Shows("Trophy 2"));
         World.Click("Button", "cBackBtn");
         Engine.Frames(1);
         Assert.True(World.Shows("Earn 30 Coins"));
@@ -199,10 +202,16 @@ public class MenuTests
         Engine.Frames(101);
         Assert.True(World.Shows("4000") && World.Shows("120") && World.Shows("1 : 30") && World.Shows("Level: 1") && World.Shows("XP: 100%"));
         Assert.Equal(2, PlayerPrefs.GetInt("level"));
+        // The next result counts XP from 0: 4000 of level 2's 6000 keeps the level.
+        Engine.Load("endGame");
+        Engine.Frames(1);
+        Assert.Equal(2, PlayerPrefs.GetInt("level"));
         Engine.Key(KeyCode.Escape);
         Engine.Frames(2);
         Assert.Equal("mainMenu", Application.loadedLevelName);
-        World.Load("endGame");
+        World.Load("endGame", "score", 50);
+        Engine.Frames(50);
+        Assert.True(World.Shows("50"));
         Engine.Send("endGame", "Player");
         Engine.Frames(1);
         Assert.Equal("playerSelect", Application.loadedLevelName);
