@@ -122,6 +122,7 @@ public class gameManager : MonoBehaviour
         }
         gameManager.timerM = 0;
         gameManager.timerS = 0;
+        gameManager.score = 0;
         gameManager.coins = PlayerPrefs.GetInt("coins");
         highScore = PlayerPrefs.GetInt("highScore");
         Time.timeScale = 1f;
@@ -243,12 +244,12 @@ public class gameManager : MonoBehaviour
         if (gameManager.go)
         {
             timer1 += Time.deltaTime;
-            // Seconds come from rounding the float timer, so the rollover happens when the rounded
-            // value reaches 60, i.e. at about 59.5 s.
-            gameManager.timerS = Mathf.RoundToInt(timer1);
+            // Seconds are the whole seconds of the float timer, so the minute turns at 60 s.
+            gameManager.timerS = (int)timer1;
             if (gameManager.timerS > 59)
             {
                 gameManager.timerM++;
+                gameManager.timerS = 0;
                 timer1 = 0f;
             }
         }
@@ -303,6 +304,7 @@ public class gameManager : MonoBehaviour
             {
                 GameObject.Find("audioPlayer").GetComponent<changeSoundWithScene>().playSound("button");
                 Application.LoadLevel("mainMenu");
+                Time.timeScale = 1f;
                 PlayerPrefs.SetInt("coins", gameManager.coins);
             }
         }

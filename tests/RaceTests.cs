@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,15 @@ public class RaceTests
         Assert.Equal(Mathf.RoundToInt(World.Car().transform.position.z), gameManager.score);
         Assert.True(World.Shows("" + gameManager.score));
         Assert.Equal(gameManager.score, PlayerPrefs.GetInt("highScore"));
+        // Whole seconds: the minute turns at 60 s, not at 59.5.
+        FieldInfo timer1 = typeof(gameManager).GetField("timer1", BindingFlags.NonPublic | BindingFlags.Instance);
+        gameManager manager = GameObject.Find("gameManager").GetComponent<gameManager>();
+        timer1.SetValue(manager, 59.5f);
+        Engine.Frames(1);
+        Assert.True(World.Shows("0 : 59"));
+        timer1.SetValue(manager, 59.99f);
+        Engine.Frames(1);
+        Assert.True(World.Shows("1 : 0"));
     }
 
     [Fact]
@@ -62,10 +72,12 @@ public class RaceTests
         Engine.Key(KeyCode.Escape);
         Engine.Frames(2);
         gameManager.coins = 9;
+        gameManager.score = 77;
         World.Click("Button", "restartStyle");
         Assert.Equal(2, Engine.Log.Count(line => line == "loaded scene motoRacing"));
         Assert.Equal(9, PlayerPrefs.GetInt("coins"));
         Engine.Frames(1);
+        Assert.Equal(0, gameManager.score);
         Assert.Null(World.Drawn("Button", "resumeStyle"));
         Engine.Key(KeyCode.Escape);
         Engine.Frames(2);
@@ -73,6 +85,7 @@ public class RaceTests
         World.Click("Button", "mainMenuStyle");
         Assert.Equal("mainMenu", Application.loadedLevelName);
         Assert.Equal(12, PlayerPrefs.GetInt("coins"));
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
