@@ -30,6 +30,8 @@ public class levelGenerator : MonoBehaviour
 
     public float distance = 5f;
 
+    private Transform trigger;
+
     private void Start()
     {
         deActiveTr = false;
@@ -41,7 +43,13 @@ public class levelGenerator : MonoBehaviour
 
     private void Update()
     {
-        distanceAhead = Vector3.Distance(base.transform.position, GameObject.Find("activeTrigger").transform.position);
+        // While two segments are active, Find may give the new one's trigger, so the approach keeps
+        // the trigger it started with until the last segment is off.
+        if (!startChange)
+        {
+            trigger = GameObject.Find("activeTrigger").transform;
+        }
+        distanceAhead = Vector3.Distance(base.transform.position, trigger.position);
         if (distanceAhead < distance && !startChange)
         {
             startChange = true;

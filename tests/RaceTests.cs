@@ -165,6 +165,17 @@ public class RaceTests
         Engine.Frames(2);
         Assert.Null(GameObject.Find("level1"));
         Assert.NotNull(GameObject.Find("level2"));
+        // At the wrap level1 comes ahead of level3, which stays on until the car leaves its trigger.
+        foreach (float z in new[] { 445f, 500f, 688f })
+        {
+            World.Car().transform.position = new Vector3(0f, 0f, z);
+            Engine.Frames(2);
+        }
+        Assert.Equal(723.6f, GameObject.Find("level1").transform.position.z, 3);
+        Assert.NotNull(GameObject.Find("level3"));
+        World.Car().transform.position = new Vector3(0f, 0f, 740f);
+        Engine.Frames(2);
+        Assert.Null(GameObject.Find("level3"));
     }
 
     [Fact]
