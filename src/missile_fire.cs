@@ -53,12 +53,13 @@ public class missile_fire : MonoBehaviour
         totalMissile = PlayerPrefs.GetInt("missile");
         PlayerPrefs.SetInt("missileFire", 0);
         missile_fire.shooted = 0;
+        missile_fire.gottedMissiles = 0;
     }
 
     public void gotMissile()
     {
-        missile_fire.gottedMissiles = 1;
-        PlayerPrefs.SetInt("missile", PlayerPrefs.GetInt("missile") + missile_fire.gottedMissiles);
+        missile_fire.gottedMissiles++;
+        PlayerPrefs.SetInt("missile", PlayerPrefs.GetInt("missile") + 1);
         totalMissile = PlayerPrefs.GetInt("missile");
         missile_fire.shooted = 0;
         base.audio.Play();

@@ -45,11 +45,18 @@ public class CarTests
         World.Race("motoRacing", "missile", 10);
         Vector3 ahead = World.Car().transform.position + new Vector3(0f, 0f, 1f);
         GameObject coin = (GameObject)Object.Instantiate(GameObject.Find("coinSpawner").GetComponent<spawner>().objects[0], ahead, Quaternion.identity);
-        GameObject missile = (GameObject)Object.Instantiate(GameObject.Find("randomObjectsSpawner").GetComponent<randomObjectsSpawner>().objects[0], ahead, Quaternion.identity);
+        GameObject missilePickup = GameObject.Find("randomObjectsSpawner").GetComponent<randomObjectsSpawner>().objects[0];
+        GameObject missile = (GameObject)Object.Instantiate(missilePickup, ahead, Quaternion.identity);
+        Object.Instantiate(missilePickup, ahead, Quaternion.identity);
         Engine.Frames(1);
         Assert.Equal(1, gameManager.coins);
-        Assert.Equal(11, PlayerPrefs.GetInt("missile"));
+        Assert.Equal(12, PlayerPrefs.GetInt("missile"));
+        Assert.Equal(2, missile_fire.gottedMissiles);
         Assert.True(coin == null && missile == null);
+        // A new race counts its own pickups.
+        Engine.Load("motoRacing");
+        Engine.Frames(1);
+        Assert.Equal(0, missile_fire.gottedMissiles);
     }
 
     [Fact]
