@@ -325,8 +325,11 @@ public class RaceTests
     public void EffectsAnimateRotateGlowCopyTimeAndSwitchHeadlights()
     {
         World.Race("policeMode", "mode", 2);
-        Engine.Frames(49);
-        Assert.Equal(10f / 24f, GameObject.Find("animatedSign").renderer.material.GetTextureOffset("_MainTex").x, 3);
+        Engine.Frames(30);
+        Vector2 tile = GameObject.Find("animatedSign").renderer.material.GetTextureOffset("_MainTex");
+        Assert.Equal(6f / 24f, tile.x, 3);
+        Assert.Equal(0f, tile.y, 3);
+        Engine.Frames(19);
         Assert.Equal(Time.time, timeSinceStart.SinceTime);
         Assert.Equal(5f * 48, GameObject.Find("missilePickup(Clone)").transform.eulerAngles.y, 3);
         List<float> glow = new List<float>();
