@@ -150,6 +150,7 @@ public static class Scenes
         traffic.AddComponent<Renderer>();
         traffic.AddComponent<unSpawn>();
         traffic.AddComponent<falseTrue>();
+        traffic.AddComponent<trafficCollision>().isAmbulance = name == "ambulance";
         Object("headlights", 0f, traffic).AddComponent<Light>();
         return traffic;
     }
@@ -205,14 +206,17 @@ public static class Scenes
         healthBar bar = managerObject.AddComponent<healthBar>();
         bar.progressBarEmpty = Blank("damageEmpty");
         bar.progressBarFull = Blank("damageFull");
-        GameObject bullet = Engine.Prefab("bullet");
+        // The shots are triggers, tagged for trafficCollision: the car neither is hurt by nor picks them up.
+        GameObject bullet = Box(Engine.Prefab("bullet"), 1f, 1f, true);
+        bullet.tag = "bullet";
         bullet.AddComponent<Rigidbody>();
         firing gun = managerObject.AddComponent<firing>();
         gun.bullet = bullet;
         gun.speed = 3000f;
         gun.destroyTime = 3;
         gun.shootPad = Pad("shootPad", new Rect(1080f, 320f, 180f, 180f));
-        GameObject missile = Engine.Prefab("missile");
+        GameObject missile = Box(Engine.Prefab("missile"), 1f, 1f, true);
+        missile.tag = "rocket";
         missile.AddComponent<Rigidbody>();
         missile_fire launcher = managerObject.AddComponent<missile_fire>();
         launcher.bullet = missile;

@@ -238,17 +238,30 @@ public class RaceTests
         Assert.Equal(1, PlayerPrefs.GetInt("callPilice"));
     }
 
+    /// <summary>A clone of the road spawner's traffic prefab in the car's lane, 10 ahead of it.</summary>
+    private static GameObject TrafficAhead(int index)
+    {
+        GameObject prefab = Prefab<roadSpawner>("roadSpawner", r => r.traffics[index]);
+        return (GameObject)Object.Instantiate(prefab, World.Car().transform.position + new Vector3(0f, 0f, 10f), Quaternion.identity);
+    }
+
     [Fact]
     public void HoldingBFiresBulletsFromTheTank()
     {
         World.Race("motoRacing", "playerSelect", "PlayerCar3");
         List<GameObject> bullets = World.Track(Prefab<firing>("gameManager", f => f.bullet));
+        GameObject sedan = TrafficAhead(0);
         Engine.Hold(KeyCode.B);
-        Engine.Frames(60);
+        Engine.Frames(30);
+        Assert.True(sedan == null && bullets[0] == null);
+        Assert.Equal(1, PlayerPrefs.GetInt("6thAch"));
+        Assert.Equal(1, PlayerPrefs.GetInt("destroySingleRace"));
+        Assert.Equal(0, PlayerPrefs.GetInt("destroyWithMissile"));
+        Engine.Frames(30);
         Engine.Release(KeyCode.B);
         Engine.Frames(1);
         Assert.Equal(3, bullets.Count);
-        Assert.Equal(60f, bullets[0].rigidbody.velocity.z, 3);
+        Assert.Equal(60f, bullets[1].rigidbody.velocity.z, 3);
         Engine.Frames(160);
         Assert.True(bullets.All(b => b == null));
     }
@@ -268,14 +281,19 @@ public class RaceTests
     [Fact]
     public void MFiresMissilesFromTheStockThenOffersTenForAHundredCoins()
     {
-        World.Race("motoRacing", "missile", 2, "coins", 150);
+        World.Race("motoRacing", "missile", 2, "coins", 150, "6thAch", 1);
         List<GameObject> missiles = World.Track(Prefab<missile_fire>("gameManager", m => m.bullet));
+        GameObject ambulance = TrafficAhead(2);
         Engine.Hold(KeyCode.M);
         Engine.Frames(30);
         Engine.Release(KeyCode.M);
         Engine.Frames(1);
         Assert.Equal(2, missiles.Count);
         Assert.Equal(0, PlayerPrefs.GetInt("missile"));
+        Assert.True(ambulance == null && missiles[0] == null);
+        Assert.Equal(2, PlayerPrefs.GetInt("6thAch"));
+        Assert.Equal(1, PlayerPrefs.GetInt("destroyWithMissile"));
+        Assert.Equal(1, PlayerPrefs.GetInt("destroyAmb"));
         Engine.Key(KeyCode.M);
         Engine.Frames(2);
         Assert.NotNull(World.Drawn("Window", "Buy 10 Missiles For 100 Coins"));
@@ -284,6 +302,11 @@ public class RaceTests
         Assert.Equal(10, PlayerPrefs.GetInt("missile"));
         Assert.Equal(50, PlayerPrefs.GetInt("coins"));
         Assert.Equal(1f, Time.timeScale);
+        Engine.Load("motoRacing");
+        Engine.Frames(1);
+        Assert.Equal(0, PlayerPrefs.GetInt("destroySingleRace"));
+        Assert.Equal(0, PlayerPrefs.GetInt("destroyAmb"));
+        Assert.Equal(2, PlayerPrefs.GetInt("6thAch"));
     }
 
     [Fact]
