@@ -16,6 +16,9 @@ public class falseTrue : MonoBehaviour
     private IEnumerator OnBecameInvisible()
     {
         yield return new WaitForSeconds(2f);
-        base.transform.GetChild(0).gameObject.SetActive(false);
+        if (!base.renderer.isVisible)
+        {
+            base.transform.GetChild(0).gameObject.SetActive(false);
+        }
     }
 }

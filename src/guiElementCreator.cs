@@ -36,11 +36,11 @@ class guiElementCreator : MonoBehaviour {
 	private string lebelStart = "GUI.Label(new Rect(";
 	private string lebelEnd = ");";
 	
-	private string hsStart = "float zenmeno = GUI.HorizontalSlider(new Rect(";
+	private string hsStart = "zenmeno = GUI.HorizontalSlider(new Rect(";
 	private string hsEnd = " zenmeno, 0, 100);";
 	private float hsTest = 1f;
 	
-	private string vsStart = "float zenmeno = GUI.VerticalSlider(new Rect(";
+	private string vsStart = "zenmeno = GUI.VerticalSlider(new Rect(";
 	private string vsEnd = " zenmeno, 0, 100);";
 	private float vsTest = 1f;
 	
@@ -85,9 +85,9 @@ class guiElementCreator : MonoBehaviour {
 	private void codeWindow (int winID) {
 		if(isWindowScreen) {
 			if(ElementType == Types.hSlider || ElementType == Types.vSlider) {
-				// Sliders get no label text in the generated call; the value variable is added by
-				// the end string.
-				GUI.TextArea(new Rect(0, 0, windowRect2.width, windowRect2.height), "private bool showWindow = false;\n \n"+wndR1+"sw/"+
+				// Sliders get no label text in the generated call; the value variable is declared
+				// with the window's fields and passed in by the end string.
+				GUI.TextArea(new Rect(0, 0, windowRect2.width, windowRect2.height), "private bool showWindow = false;\nprivate float zenmeno;\n \n"+wndR1+"sw/"+
 				windowSize.x+"f,sh/"+windowSize.y+"f,sw/"+windowSize.width+"f,sh/"+windowSize.height+
 				"f);\n \n"+wndStart+"\"Simple Window\""+wndEnd+"\n\nvoid window(int winID) {\n"+
 				currentStart+currentSizeW+ER.x.ToString() +"f,"+ currentSizeH+ER.y.ToString() +"f,"+ currentSizeW+ER.width.ToString()+"f,"+ currentSizeH+ER.height.ToString() +"f),"
@@ -104,7 +104,7 @@ class guiElementCreator : MonoBehaviour {
 		else {
 			if(ElementType == Types.hSlider || ElementType == Types.vSlider) {
 				
-				GUI.TextArea(new Rect(0, 0, windowRect2.width, windowRect2.height), currentStart+currentSizeW+ER.x.ToString() +"f,"+ currentSizeH+ER.y.ToString() +"f,"+ currentSizeW+ER.width.ToString()+"f,"+ currentSizeH+ER.height.ToString() +"f),"
+				GUI.TextArea(new Rect(0, 0, windowRect2.width, windowRect2.height), "private float zenmeno;\n \n"+currentStart+currentSizeW+ER.x.ToString() +"f,"+ currentSizeH+ER.y.ToString() +"f,"+ currentSizeW+ER.width.ToString()+"f,"+ currentSizeH+ER.height.ToString() +"f),"
 				+ currentEnd);
 			}
 			else if(ElementType == Types.Window) {

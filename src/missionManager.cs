@@ -241,10 +241,9 @@ public class MissionManager : MonoBehaviour
 				
 				
 				
-				// The three switches run in order, and each "true" replaces barDisplay. The bar
-				// therefore shows the last completed mission in the list, not a count of completed
-				// missions. If only mission 1 is done the bar is one third full. If mission 3 is
-				// done it is full.
+				// The three switches run in order, and each "true" counts in done and widens
+				// barDisplay by a third. If only mission 3 is done the bar is one third full.
+				int done = 0;
 				switch (currentMissions[0]) {
 					
 				// A value that is neither "true" nor "false" matches no case and leaves the tick
@@ -258,7 +257,7 @@ public class MissionManager : MonoBehaviour
 				case "true":
 					missionText1.normal.textColor = Color.black;
 					tickIcon1 = tickIcons[1];
-					barDisplay = ((fpb/3)); //current progress
+					barDisplay = ((fpb/3)*++done); //current progress
 					break;	
 					
 					
@@ -275,7 +274,7 @@ public class MissionManager : MonoBehaviour
 				case "true":
 					missionText2.normal.textColor = Color.black;
 					tickIcon2 = tickIcons[1];
-					barDisplay = ((fpb/3)*2f); //current progress	
+					barDisplay = ((fpb/3)*++done); //current progress	
 					break;	
 					
 					
@@ -291,7 +290,7 @@ public class MissionManager : MonoBehaviour
 				case "true":
 					missionText3.normal.textColor = Color.black;
 					tickIcon3 = tickIcons[1];
-					barDisplay = ((fpb)); //current progress						
+					barDisplay = ((fpb/3)*++done); //current progress						
 					break;	
 					
 					
@@ -300,7 +299,7 @@ public class MissionManager : MonoBehaviour
 				currentTrophy = trophiesName [currentLevel];
 				
 				completeInt = PlayerPrefs.GetInt ("completeStatus");
-				completeStyle.normal.background = completeStatus [0];
+				completeStyle.normal.background = completeStatus [done];
 									
 				// A completeStatus of 0 empties the bar whatever the mission flags say. This check
 				// comes after the three switches, so it overrides them.

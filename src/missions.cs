@@ -753,7 +753,7 @@ public class missions : MonoBehaviour
             //_____________________________________________________ 11 level:
             if (PlayerPrefs.GetInt("currentLevel") == 10)
             {
-                if (PlayerPrefs.GetInt("destroySingleRace") >= 10 && PlayerPrefs.GetInt("mode") != 1)
+                if (PlayerPrefs.GetInt("destroyAmb") >= 10 && PlayerPrefs.GetInt("mode") != 1)
                 {
                     com1 = 1;
                     if (PlayerPrefs.GetString("level31") == "false")
@@ -847,6 +847,11 @@ public class missions : MonoBehaviour
     IEnumerator notification(float time, bool boolean, int num)
     {
         yield return new WaitForSeconds(time);
+        // A hide started for an earlier notice leaves a newer one shown.
+        if (!boolean && num != notiNum)
+        {
+            yield break;
+        }
         notiNum = num;
         showNoti = boolean;
         if (boolean)
@@ -860,8 +865,8 @@ public class missions : MonoBehaviour
         if (showNoti)
         {
             // OnGUI can run several times per frame, so every call while shown starts another hide
-            // coroutine. The first one to finish hides the notice about 5 s after it appeared.
-            StartCoroutine(notification(5, false, 0));
+            // coroutine for this notice. The first one to finish hides it about 5 s after it appeared.
+            StartCoroutine(notification(5, false, notiNum));
             // Box is 1/1.2 of screen width, centred, one sixth of screen height tall and 10 px
             // above the bottom. On a 1200x600 screen that gives 1000x100 at (100, 490).
             float wid = Screen.width / 1.2f;

@@ -27,11 +27,11 @@ public class CreatorTests
         World.Load("guiElementCreator");
         Engine.Set("guiElementCreator", "ElementType", "hSlider");
         Engine.Frames(1);
-        Assert.Equal("float zenmeno = GUI.HorizontalSlider(new Rect(sw/4f,sh/4f,sw/2f,sh/10f), zenmeno, 0, 100);", Code());
+        Assert.Equal("private float zenmeno;\n \nzenmeno = GUI.HorizontalSlider(new Rect(sw/4f,sh/4f,sw/2f,sh/10f), zenmeno, 0, 100);", Code());
         Engine.Set("guiElementCreator", "isWindowScreen", "true");
         Engine.Set("guiElementCreator", "windowSize", "4 4 2 2");
         Engine.Frames(2);
-        Assert.EndsWith("void window(int winID) {\nfloat zenmeno = GUI.HorizontalSlider(new Rect(ww/4f,wh/4f,ww/2f,wh/10f), zenmeno, 0, 100);\n}", World.Drawn("TextArea", null).text);
+        Assert.EndsWith("void window(int winID) {\nzenmeno = GUI.HorizontalSlider(new Rect(ww/4f,wh/4f,ww/2f,wh/10f), zenmeno, 0, 100);\n}", World.Drawn("TextArea", null).text);
         Assert.Equal(new Rect(480f, 270f, 320f, 36f), Engine.Drawn.Single(e => e.kind == "HorizontalSlider").rect);
     }
 }

@@ -168,7 +168,9 @@ public class MenuTests
         Assert.True(World.Shows("Unlock F1 Car") && World.Shows("Get 500 Coins (total)") && World.Shows("Trophy 2"));
         Assert.Equal(new[] { "tickDone", "tickDone", "tickEmpty" }, Engine.Drawn.Where(e => e.style == "tickStyle").Select(e => e.image));
         Assert.Equal(280f, Engine.Drawn.Where(e => e.kind == "Group").Last().rect.width);
-        Assert.Equal("level1", GameObject.Find("achievements").GetComponent<MissionManager>().levelStyle.normal.background.name);
+        MissionManager manager = GameObject.Find("achievements").GetComponent<MissionManager>();
+        Assert.Equal("level1", manager.levelStyle.normal.background.name);
+        Assert.Equal("complete2", manager.completeStyle.normal.background.name);
         World.Click("Button", "backBtn");
         Assert.Equal("mainMenu", Application.loadedLevelName);
     }

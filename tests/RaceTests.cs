@@ -342,6 +342,14 @@ public class RaceTests
         Engine.Frames(2);
         Assert.Equal("true", PlayerPrefs.GetString("level3"));
         Assert.Equal(1, PlayerPrefs.GetInt("currentLevel"));
+        // Tier 10's "Destroy 10 Ambulance" counts ambulances, not all vehicles.
+        PlayerPrefs.SetInt("currentLevel", 10);
+        PlayerPrefs.SetInt("destroySingleRace", 10);
+        Engine.Frames(1);
+        Assert.Equal("false", PlayerPrefs.GetString("level31"));
+        PlayerPrefs.SetInt("destroyAmb", 10);
+        Engine.Frames(1);
+        Assert.Equal("true", PlayerPrefs.GetString("level31"));
     }
 
     [Fact]

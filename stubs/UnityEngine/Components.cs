@@ -51,6 +51,11 @@ namespace UnityEngine
         private Material ownMaterial;
         internal bool visible;
 
+        public bool isVisible
+        {
+            get { return visible; }
+        }
+
         public Material material
         {
             get { return ownMaterial ?? (ownMaterial = new Material()); }
