@@ -1,5 +1,5 @@
-// Stand-in for the on-screen touch pad script of Unity's standard mobile assets, which the first
-// commit uses but does not hold: only IsFingerDown, true while a touch is held inside the pad.
+// Stand-in for the on-screen touch pad script of Unity's standard mobile assets, which the race's
+// scripts read: only IsFingerDown, true while a touch is held inside the pad.
 using UnityEngine;
 
 public class Joystick : MonoBehaviour

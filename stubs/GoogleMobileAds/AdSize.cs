@@ -1,5 +1,5 @@
-// Stand-in for the mobile ads plugin's AdSize, which the first commit's ad client interface uses
-// but does not hold: a banner's size in density-independent pixels.
+// Stand-in for the mobile ads plugin's AdSize, which the banner client interface uses: a banner's
+// size in density-independent pixels.
 namespace GoogleMobileAds.Api
 {
     public class AdSize
