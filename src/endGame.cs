@@ -1,6 +1,4 @@
 using UnityEngine;
-#pragma warning disable 168
-#pragma warning disable 219
 /// <summary>
 /// Results screen shown after a run: reads the run's totals from PlayerPrefs, adds the run's XP to
 /// the saved level, and counts the displayed numbers up each frame.
@@ -45,7 +43,7 @@ public class endGame : MonoBehaviour
 
     private int level;
 
-    private int currentLevel;
+    private int scoreForLevel;
 
     private int score;
 
@@ -67,9 +65,9 @@ public class endGame : MonoBehaviour
 
     private int bonus2;
 
-    private Rect windowRect = new Rect((float)(Screen.width / 2 - 150), (float)(Screen.height / 2 - 150), 300f, 300f);
+    private Rect windowRect = new Rect(Screen.width / 2 - 150, Screen.height / 2 - 150, 300f, 300f);
 
-    private int nextLevel = 2000;
+    private int scoreStep = 2000;
 
     public endGame()
     {
@@ -103,10 +101,10 @@ public class endGame : MonoBehaviour
         xp = PlayerPrefs.GetFloat("xp") % 100f;
         if (level == 1)
         {
-            currentLevel = 4000;
+            scoreForLevel = 4000;
             // Integer division before the float store truncates the gain: a score of 3999 at level
             // 1 gives 3999*100/4000 = 99, not 99.975.
-            gotXP = score * 100 / currentLevel;
+            gotXP = score * 100 / scoreForLevel;
             if (gotXP + xp >= 100f)
             {
                 // Reaching 100 raises the level by one and stores xp as 100, so any surplus XP is
@@ -123,8 +121,8 @@ public class endGame : MonoBehaviour
         {
             // Level 2 needs 2*2000+2000 = 6000 points for 100 XP, level 3 needs 8000; each level
             // adds 2000.
-            currentLevel = level * nextLevel + 2000;
-            gotXP = score * 100 / currentLevel;
+            scoreForLevel = level * scoreStep + 2000;
+            gotXP = score * 100 / scoreForLevel;
             if (gotXP + xp >= 100f)
             {
                 PlayerPrefs.SetInt("level", level + 1);
@@ -196,25 +194,20 @@ public class endGame : MonoBehaviour
 
     private void OnGUI()
     {
-        float num = (float)Screen.width;
-        float num2 = (float)Screen.height;
+        float displayX = Screen.width;
+        float displayY = Screen.height;
         GUI.skin = skin;
         GUI.skin.box.alignment = TextAnchor.MiddleCenter;
-        GUI.Box(new Rect(num / 6.85f, num2 / 2.05f, num / 1.42f, num2 / 12f), "Level: " + level, plStyle);
-        GUI.Box(new Rect(num / 6.85f, num2 / 1.74f, num / 1.42f, num2 / 12f), "XP: " + xp.ToString() + "%", xpStyle);
-        GUI.Box(new Rect(num / 8f, num2 / 6.82f, num / 3f, num2 / 12f), "Score: ");
-        GUI.Box(new Rect(num / 1.8f, num2 / 6.82f, num / 3f, num2 / 12f), string.Empty + score2, detailsStyle);
-        GUI.Box(new Rect(num / 8f, num2 / 4.2f, num / 3f, num2 / 12f), "Coins: ");
+        GUI.Box(new Rect(displayX / 6.85f, displayY / 2.05f, displayX / 1.42f, displayY / 12f), "Level: " + level, plStyle);
+        GUI.Box(new Rect(displayX / 6.85f, displayY / 1.74f, displayX / 1.42f, displayY / 12f), "XP: " + xp.ToString() + "%", xpStyle);
+        GUI.Box(new Rect(displayX / 8f, displayY / 6.82f, displayX / 3f, displayY / 12f), "Score: ");
+        GUI.Box(new Rect(displayX / 1.8f, displayY / 6.82f, displayX / 3f, displayY / 12f), string.Empty + score2, detailsStyle);
+        GUI.Box(new Rect(displayX / 8f, displayY / 4.2f, displayX / 3f, displayY / 12f), "Coins: ");
         // Coins are read from PlayerPrefs each frame rather than using the counted-up coins2
         // value.
-        GUI.Box(new Rect(num / 1.8f, num2 / 4.2f, num / 3f, num2 / 12f), string.Empty + PlayerPrefs.GetInt("coins"), detailsStyle);
-        GUI.Box(new Rect(num / 8f, num2 / 3.02f, num / 3f, num2 / 12f), "Time: ");
-        GUI.Box(new Rect(num / 1.8f, num2 / 3.02f, num / 3f, num2 / 12f), string.Concat(new object[]
-        {
-            timerM,
-            " : ",
-            timerS
-        }), detailsStyle);
+        GUI.Box(new Rect(displayX / 1.8f, displayY / 4.2f, displayX / 3f, displayY / 12f), string.Empty + PlayerPrefs.GetInt("coins"), detailsStyle);
+        GUI.Box(new Rect(displayX / 8f, displayY / 3.02f, displayX / 3f, displayY / 12f), "Time: ");
+        GUI.Box(new Rect(displayX / 1.8f, displayY / 3.02f, displayX / 3f, displayY / 12f), timerM + " : " + timerS, detailsStyle);
     }
 
     private void showPopF()
@@ -228,14 +221,13 @@ public class endGame : MonoBehaviour
     private void dataWindow(int windowID)
     {
         GUI.DrawTexture(new Rect(0f, 0f, windowRect.width, windowRect.height), rateUs);
-        Rect rect = windowRect;
-        if (GUI.Button(new Rect(rect.width / 2f - rect.width / 1.5f / 2f, rect.height / 1.85f, rect.width / 1.5f, rect.height / 5.5f), string.Empty))
+        if (GUI.Button(new Rect(windowRect.width / 2f - windowRect.width / 1.5f / 2f, windowRect.height / 1.85f, windowRect.width / 1.5f, windowRect.height / 5.5f), string.Empty))
         {
             PlayerPrefs.SetString("dontShow", "true");
             nextFun();
             GameObject.Find("audioPlayer").GetComponent<changeSoundWithScene>().playSound("button");
         }
-        if (GUI.Button(new Rect(rect.width / 2f - rect.width / 1.5f / 2f, rect.height / 1.35f, rect.width / 1.5f, rect.height / 5.5f), string.Empty))
+        if (GUI.Button(new Rect(windowRect.width / 2f - windowRect.width / 1.5f / 2f, windowRect.height / 1.35f, windowRect.width / 1.5f, windowRect.height / 5.5f), string.Empty))
         {
             showPop = false;
             nextFun();
@@ -248,8 +240,7 @@ public class endGame : MonoBehaviour
         loadingB = true;
         // The target scene depends on comeFrom; when it matches none of the cases, only the
         // loading flag is set and no scene is loaded.
-        string text = comeFrom;
-        switch (text)
+        switch (comeFrom)
         {
             case "playerSelect":
                 Application.LoadLevel("playerSelect");
@@ -261,12 +252,12 @@ public class endGame : MonoBehaviour
                 {
                     // Mode 0 and 1 select their own scenes; every other mode value falls through
                     // to the police scene.
-                    int @int = PlayerPrefs.GetInt("mode");
-                    if (@int == 0)
+                    int mode = PlayerPrefs.GetInt("mode");
+                    if (mode == 0)
                     {
                         Application.LoadLevel("motoRacing");
                     }
-                    else if (@int == 1)
+                    else if (mode == 1)
                     {
                         Application.LoadLevel("motoRacingKid");
                     }
