@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-#pragma warning disable 168
-#pragma warning disable 219
 public class firing : MonoBehaviour
 {
     public GameObject bullet;
@@ -37,19 +35,19 @@ public class firing : MonoBehaviour
         {
             spawn = GameObject.Find("spawnPos").transform;
         }
-        string @string = PlayerPrefs.GetString("playerSelect");
+        string selectedCar = PlayerPrefs.GetString("playerSelect");
         if (fire)
         {
-            if (@string == "PlayerCar3")
+            if (selectedCar == "PlayerCar3")
             {
                 // About one bullet every 0.3 seconds of game time, since the counter grows by
                 // deltaTime.
                 if (timeToFire > 0.3f)
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate(bullet, spawn.position, Quaternion.identity) as GameObject;
-                    gameObject.rigidbody.AddForce(Vector3.forward * speed);
+                    GameObject firedBullet = UnityEngine.Object.Instantiate(bullet, spawn.position, Quaternion.identity) as GameObject;
+                    firedBullet.rigidbody.AddForce(Vector3.forward * speed);
                     timeToFire = 0f;
-                    UnityEngine.Object.Destroy(gameObject, (float)destroyTime);
+                    UnityEngine.Object.Destroy(firedBullet, destroyTime);
                 }
                 else
                 {
@@ -99,7 +97,7 @@ public class firing : MonoBehaviour
         GUI.skin.box.font = fnt;
         if (show)
         {
-            GUI.Box(new Rect((float)(Screen.width / 2 - 200), (float)(Screen.height / 2), 400f, 40f), "Unlimited bullet fire. Only for TANK");
+            GUI.Box(new Rect(Screen.width / 2 - 200, Screen.height / 2, 400f, 40f), "Unlimited bullet fire. Only for TANK");
             // Started every OnGUI call while show is true, so several removePop coroutines run at
             // once; the first to finish clears the notice.
             StartCoroutine("removePop");

@@ -1,6 +1,4 @@
 using UnityEngine;
-#pragma warning disable 168
-#pragma warning disable 219
 /// <summary>
 /// In-race controller: enables the chosen car, runs the lap clock, derives score from distance, and
 /// draws the HUD and pause menu.
@@ -255,10 +253,10 @@ public class gameManager : MonoBehaviour
         }
         // Score is the car's forward z distance in whole units; negative positions leave the last
         // score unchanged.
-        float num = GameObject.Find(gameManager.carStatus).transform.position.z;
-        if (num > 0f)
+        float carZ = GameObject.Find(gameManager.carStatus).transform.position.z;
+        if (carZ > 0f)
         {
-            gameManager.score = Mathf.RoundToInt(num);
+            gameManager.score = Mathf.RoundToInt(carZ);
         }
         // Writes PlayerPrefs every frame while the run is at or above the stored high score read
         // at Start.
@@ -271,8 +269,8 @@ public class gameManager : MonoBehaviour
     private void OnGUI()
     {
         GUI.skin = skin;
-        GUI.Box(new Rect((float)(Screen.width - 150), 95f, 140f, 30f), string.Empty + gameManager.timerM + " : " + gameManager.timerS);
-        GUI.Box(new Rect((float)(Screen.width - 150), 130f, 140f, 30f), "Lap: " + gameManager.lapNum);
+        GUI.Box(new Rect(Screen.width - 150, 95f, 140f, 30f), string.Empty + gameManager.timerM + " : " + gameManager.timerS);
+        GUI.Box(new Rect(Screen.width - 150, 130f, 140f, 30f), "Lap: " + gameManager.lapNum);
         // Coins only show in modes 0 and 2; mode 1 draws the kid texture instead.
         if (carCollision.mode == 0 || carCollision.mode == 2)
         {
@@ -286,13 +284,13 @@ public class gameManager : MonoBehaviour
         }
         if (gameManager.pause)
         {
-            if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), 145f, 200f, 60f), string.Empty, resumeStyle))
+            if (GUI.Button(new Rect(Screen.width / 2 - 100, 145f, 200f, 60f), string.Empty, resumeStyle))
             {
                 GameObject.Find("audioPlayer").GetComponent<changeSoundWithScene>().playSound("button");
                 gameManager.pause = false;
                 Time.timeScale = 1f;
             }
-            if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), 210f, 200f, 60f), string.Empty, restartStyle))
+            if (GUI.Button(new Rect(Screen.width / 2 - 100, 210f, 200f, 60f), string.Empty, restartStyle))
             {
                 GameObject.Find("audioPlayer").GetComponent<changeSoundWithScene>().playSound("button");
                 Application.LoadLevel(Application.loadedLevel);
@@ -300,7 +298,7 @@ public class gameManager : MonoBehaviour
                 // runs this frame, so the value is stored before the reload.
                 PlayerPrefs.SetInt("coins", gameManager.coins);
             }
-            if (GUI.Button(new Rect((float)(Screen.width / 2 - 100), 275f, 200f, 60f), string.Empty, mainMenuStyle))
+            if (GUI.Button(new Rect(Screen.width / 2 - 100, 275f, 200f, 60f), string.Empty, mainMenuStyle))
             {
                 GameObject.Find("audioPlayer").GetComponent<changeSoundWithScene>().playSound("button");
                 Application.LoadLevel("mainMenu");

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-#pragma warning disable 168
-#pragma warning disable 219
 /// <summary>
 /// Fires limited missiles, counts shots against the stored stock, and offers a coin purchase window
 /// when the stock runs out.
@@ -40,7 +38,7 @@ public class missile_fire : MonoBehaviour
 
     public GUIStyle winStyle;
 
-    private Rect windowRect = new Rect((float)(Screen.width / 2 - 200), (float)(Screen.height / 2 - 200), 400f, 200f);
+    private Rect windowRect = new Rect(Screen.width / 2 - 200, Screen.height / 2 - 200, 400f, 200f);
 
     public string hd;
 
@@ -91,7 +89,7 @@ public class missile_fire : MonoBehaviour
                 // The stored stock drops per shot while totalMissile stays fixed, so the next
                 // scene starts with the remaining count.
                 PlayerPrefs.SetInt("missile", PlayerPrefs.GetInt("missile") - 1);
-                UnityEngine.Object.Destroy(b, (float)destroyTime);
+                UnityEngine.Object.Destroy(b, destroyTime);
             }
             else
             {
@@ -138,10 +136,7 @@ public class missile_fire : MonoBehaviour
         {
             // isEarning clears once Time.time modulo 15 reaches 13, so the overlay lasts at most
             // until the next such point in the 15-second cycle.
-            float num = Time.time * 1f;
-            float num3 = num;
-            num3 %= 15f;
-            if (num3 >= 13f)
+            if (Time.time % 15f >= 13f)
             {
                 isEarning = false;
             }
@@ -152,7 +147,7 @@ public class missile_fire : MonoBehaviour
     {
         if (isEarning)
         {
-            GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), server);
+            GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), server);
         }
         if (missile_fire.showWin)
         {
@@ -166,7 +161,7 @@ public class missile_fire : MonoBehaviour
             {
                 hd = "Get Free Coins To Buy Missiles";
             }
-            windowRect = GUI.Window(0, windowRect, new GUI.WindowFunction(dataWindow), hd, winStyle);
+            windowRect = GUI.Window(0, windowRect, dataWindow, hd, winStyle);
         }
     }
 
@@ -176,10 +171,10 @@ public class missile_fire : MonoBehaviour
         {
             // In-race coins are saved first, so the purchase check uses the current total.
             PlayerPrefs.SetInt("coins", gameManager.coins);
-            int @int = PlayerPrefs.GetInt("coins");
-            if (@int >= 100)
+            int savedCoins = PlayerPrefs.GetInt("coins");
+            if (savedCoins >= 100)
             {
-                PlayerPrefs.SetInt("coins", @int - 100);
+                PlayerPrefs.SetInt("coins", savedCoins - 100);
                 // The purchase sets the stock to 10 rather than adding, so leftover missiles are
                 // not kept.
                 PlayerPrefs.SetInt("missile", 10);
