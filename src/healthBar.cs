@@ -1,6 +1,4 @@
 using UnityEngine;
-#pragma warning disable 168
-#pragma warning disable 219
 /// <summary>
 /// Draws the damage bar by clipping the full texture to a group barDisplay pixels wide, out of a
 /// 140-pixel bar.
@@ -41,6 +39,6 @@ public class healthBar : MonoBehaviour
     {
         barDisplay = carCollision.carDameg;
         // Damage as a percentage of the 140-pixel width: 70 gives 50.
-        bar1 = 100f * barDisplay / 140f;
+        bar1 = 100f * barDisplay / this.size.x;
     }
 }

@@ -1,6 +1,4 @@
 using UnityEngine;
-#pragma warning disable 168
-#pragma warning disable 219
 /// <summary>
 /// Moves road segments forward one at a time: when the player nears the trigger, the next segment
 /// is placed length ahead; after the player has moved 45 units away, the previous segment is
@@ -84,21 +82,21 @@ public class levelGenerator : MonoBehaviour
     {
     }
 
-    private void changeLevel(int num)
+    private void changeLevel(int level)
     {
         // Segments stack at multiples of length (241.2), so the first placement is at z 241.2, the
         // next at 482.4.
         zPosition += length;
         nextPosition = new Vector3(0f, 0f, zPosition);
-        levels[num].transform.position = nextPosition;
-        levels[num].SetActiveRecursively(true);
+        levels[level].transform.position = nextPosition;
+        levels[level].SetActiveRecursively(true);
     }
 
-    private void deActive(int num)
+    private void deActive(int level)
     {
         if (deActiveTr)
         {
-            levels[num].SetActiveRecursively(false);
+            levels[level].SetActiveRecursively(false);
         }
         deActiveTr = false;
     }

@@ -844,17 +844,17 @@ public class missions : MonoBehaviour
     /// Sets the notice state after the delay. Called with true to show a notice at once and play a
     /// sound, and with false after 5 s to hide it.
     /// </summary>
-    IEnumerator notification(float time, bool boolean, int num)
+    IEnumerator notification(float time, bool show, int missionNum)
     {
         yield return new WaitForSeconds(time);
         // A hide started for an earlier notice leaves a newer one shown.
-        if (!boolean && num != notiNum)
+        if (!show && missionNum != notiNum)
         {
             yield break;
         }
-        notiNum = num;
-        showNoti = boolean;
-        if (boolean)
+        notiNum = missionNum;
+        showNoti = show;
+        if (show)
         {
             audio.Play();
         }

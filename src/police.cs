@@ -11,15 +11,15 @@ public class police : MonoBehaviour {
         thisVelocity = rigidbody.velocity;
     }
 
-    UnityEngine.Vector3 thisVelocity;
-    UnityEngine.Vector3 thisPos;
+    Vector3 thisVelocity;
+    Vector3 thisPos;
     public bool sleep;
 
     // Update is called once per frame 
     void Update()
     {
         // An int setting becomes the volume, so only 0 and 1 give distinct levels.
-        audio.volume = float.Parse(PlayerPrefs.GetInt("audioLis").ToString());
+        audio.volume = PlayerPrefs.GetInt("audioLis");
         speed = Player.speed + 2;
         if (!sleep)
         {
